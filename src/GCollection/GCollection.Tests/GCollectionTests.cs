@@ -125,12 +125,14 @@ namespace GCollection.Tests
             Person p = db.Get("1");
             p.Name = "new";
             p.Age = 31;
+            p.Email = "new@x";
             Assert.True(db.Update(p));
             db.SaveDB();
 
             db.LoadDB();
             Person back = db.Get("1");
-            Assert.Equal(("new", 31), (back.Name, back.Age));
+            Assert.Equal(("new", 31, "new@x"), (back.Name, back.Age, back.Email));
+            Assert.Single(StoredElement("1").SelectNodes("mail"));
             Assert.Equal("name2", db.Get("2").Name);
         }
 

@@ -322,7 +322,7 @@ namespace GCollection
                     if (update)
                     {
                         //update  xml element as defined in the custom attribute
-                        XmlElement childElement = (XmlElement)mainNode.SelectSingleNode(propNameToLower);
+                        XmlElement childElement = (XmlElement)mainNode.SelectSingleNode(((XmlElementAttribute)xmlElement).ElementName != "" ? ((XmlElementAttribute)xmlElement).ElementName : propNameToLower);
                         if (childElement != null)
                         {
                             childElement.InnerText = propValue;
