@@ -90,7 +90,7 @@ namespace GCollection.Tests
 
             db.LoadDB();
             Assert.Equal("name1", db.Get("1").Name);
-            GCollection<Person> other = new GCollection<Person>("unused.xml");
+            GCollection<Person> other = new GCollection<Person>(null);
             other.LoadDB(_path);
             Assert.Equal(_path, other._xmlPath);
             Assert.Single(other.GetList());
