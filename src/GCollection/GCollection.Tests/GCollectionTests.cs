@@ -18,6 +18,8 @@ namespace GCollection.Tests
         public string Nick { get; set; }
         [XmlElement]
         public string City { get; set; }
+        public bool Broken;
+        public string Note { get { if (Broken) throw new InvalidOperationException(); return "note"; } set { } }
     }
 
     public class Values
@@ -35,6 +37,9 @@ namespace GCollection.Tests
         public float Float { get; set; }
         public double Double { get; set; }
         public DateTime Date { get; set; }
+        public decimal Price { get; set; }
+        public DayOfWeek Day { get; set; }
+        public char Letter { get; set; }
     }
 
     public class GCollectionTests : IDisposable
@@ -105,6 +110,11 @@ namespace GCollection.Tests
             Assert.Equal(2, doc.DocumentElement.ChildNodes.Count);
             Assert.Equal("person", doc.DocumentElement.FirstChild.Name);
             Assert.Equal("Int32", StoredElement("2").SelectSingleNode("age/@type").Value);
+
+            GCollection<Person> db = OpenPeople();
+            db.Add(new Person { ID = "3", Name = null });
+            db.SaveDB();
+            Assert.Equal("String", StoredElement("3").SelectSingleNode("name/@type").Value);
         }
 
         [Fact]
@@ -126,12 +136,13 @@ namespace GCollection.Tests
             p.Name = "new";
             p.Age = 31;
             p.Email = "new@x";
+            p.City = null;
             Assert.True(db.Update(p));
             db.SaveDB();
 
             db.LoadDB();
             Person back = db.Get("1");
-            Assert.Equal(("new", 31, "new@x"), (back.Name, back.Age, back.Email));
+            Assert.Equal(("new", 31, "new@x", ""), (back.Name, back.Age, back.Email, back.City));
             Assert.Single(StoredElement("1").SelectNodes("mail"));
             Assert.Equal("name2", db.Get("2").Name);
         }
@@ -142,7 +153,7 @@ namespace GCollection.Tests
             GCollection<Person> db = OpenPeople("1");
             Person p = db.Get("1");
             p.Age = 99;
-            p.Email = null;
+            p.Broken = true;
             Assert.False(db.Update(p));
             Person back = db.Get("1");
             Assert.Equal((20, "1@x"), (back.Age, back.Email));
@@ -190,7 +201,7 @@ namespace GCollection.Tests
         {
             Values v = new Values { ID = "v", Text = "t", Flag = true, Short = -3, Int = -70000, Long = -5000000000,
                 UShort = 65535, UInt = 4000000000, ULong = 18000000000000000000, Float = 1.5f, Double = 2.25,
-                Date = new DateTime(2024, 2, 29, 13, 45, 10) };
+                Date = new DateTime(2024, 2, 29, 13, 45, 10), Price = 19.99m, Day = DayOfWeek.Friday, Letter = 'q' };
             GCollection<Values>.CreateDB(_path);
             GCollection<Values> db = new GCollection<Values>(_path);
             db.LoadDB();
@@ -200,6 +211,7 @@ namespace GCollection.Tests
             Values back = db.Get("v");
             Assert.Equal((v.Text, v.Flag, v.Short, v.Int, v.Long, v.UShort, v.UInt, v.ULong, v.Float, v.Double, v.Date),
                 (back.Text, back.Flag, back.Short, back.Int, back.Long, back.UShort, back.UInt, back.ULong, back.Float, back.Double, back.Date));
+            Assert.Equal((v.Price, v.Day, v.Letter), (back.Price, back.Day, back.Letter));
         }
     }
 }

@@ -4,6 +4,7 @@ using System.Linq;
 using System.Xml;
 using System.Xml.Serialization;
 using System.Reflection;
+using System.ComponentModel;
 namespace GCollection
 {
     public class GCollection<T>
@@ -423,7 +424,7 @@ namespace GCollection
         public static string GetPropertyValueAsString(object gObject, PropertyInfo prop, string propertyName, out string propertyType)
         {
             string value = "";
-            Type t = prop.GetValue(gObject).GetType();
+            Type t = prop.GetValue(gObject)?.GetType() ?? prop.PropertyType;
             propertyType = t.Name;
 
             if (t == typeof(String))
@@ -469,6 +470,10 @@ namespace GCollection
             else if (t == typeof(DateTime))
             {
                 value = GetPropertyValue<DateTime>(gObject, propertyName).ToString();
+            }
+            else if (TypeDescriptor.GetConverter(t).CanConvertFrom(typeof(string)))
+            {
+                value = TypeDescriptor.GetConverter(t).ConvertToString(prop.GetValue(gObject));
             }
             return value;
         }
@@ -527,6 +532,9 @@ namespace GCollection
                     DateTime tempDateTime;
                     DateTime.TryParse(propertyValue, out tempDateTime);
                     value=tempDateTime;
+                    break;
+                default:
+                    value = TypeDescriptor.GetConverter(gObject.GetType().GetProperty(propertyName).PropertyType).ConvertFromString(propertyValue);
                     break;
             }
             SetPropertyValue<T>(ref gObject, propertyName, value);
