@@ -268,7 +268,7 @@ namespace GCollection
                 if (xmlAttribute != null)
                 {
                     //Populate gObject property from the Xml attribute defined in the custom attribute
-                    XmlAttribute rootAttribute = mainNode.Attributes[((XmlAttributeAttribute)xmlAttribute).AttributeName != "" ? ((XmlAttributeAttribute)xmlAttribute).AttributeName : propNameToLower];
+                    XmlAttribute rootAttribute = mainNode.Attributes[xmlAttribute.AttributeName != "" ? xmlAttribute.AttributeName : propNameToLower];
                     GObjectManager.SetPropertyValue<T>(ref o, gObjectPropertyName, rootAttribute.InnerText);
                     return;
                 }
@@ -276,7 +276,7 @@ namespace GCollection
                 if (xmlElement != null)
                 {
                     //Populate gObject property from the Xml element defined in the custom attribute
-                    WriteXmlElementToGProperty(ref o, mainNode, ((XmlElementAttribute)xmlElement).ElementName != "" ? ((XmlElementAttribute)xmlElement).ElementName : propNameToLower, gObjectPropertyName);
+                    WriteXmlElementToGProperty(ref o, mainNode, xmlElement.ElementName != "" ? xmlElement.ElementName : propNameToLower, gObjectPropertyName);
                     return;
                 }
             }
@@ -304,7 +304,7 @@ namespace GCollection
                     if (update)
                     {
                         //update the the Xml attribute defined in the custom attribute
-                        XmlAttribute rootAttribute = mainNode.Attributes[((XmlAttributeAttribute)xmlAttribute).AttributeName != "" ? ((XmlAttributeAttribute)xmlAttribute).AttributeName : propNameToLower];
+                        XmlAttribute rootAttribute = mainNode.Attributes[xmlAttribute.AttributeName != "" ? xmlAttribute.AttributeName : propNameToLower];
                         if (rootAttribute != null)
                         {
                             rootAttribute.InnerText = propValue;
@@ -323,7 +323,7 @@ namespace GCollection
                     if (update)
                     {
                         //update  xml element as defined in the custom attribute
-                        XmlElement childElement = (XmlElement)mainNode.SelectSingleNode(((XmlElementAttribute)xmlElement).ElementName != "" ? ((XmlElementAttribute)xmlElement).ElementName : propNameToLower);
+                        XmlElement childElement = (XmlElement)mainNode.SelectSingleNode(xmlElement.ElementName != "" ? xmlElement.ElementName : propNameToLower);
                         if (childElement != null)
                         {
                             childElement.InnerText = propValue;
