@@ -80,10 +80,10 @@ namespace GCollection
                     object[] propAttrs = propertyInfo.GetCustomAttributes(false);
                     if (propAttrs == null || propAttrs.Length == 0)
                     {
-                        GObjectSerializer.WriteXmlElementToGProperty(ref gObject, gObjectXmlElement, propNameToLower, propName);
+                        GObjectDeserializer.WriteXmlElementToGProperty(ref gObject, gObjectXmlElement, propNameToLower, propName);
                         continue;
                     }
-                    GObjectSerializer.SerializeXmlElementToGProperty(ref gObject, gObjectXmlElement, propAttrs[0], propName);
+                    GObjectDeserializer.SerializeXmlElementToGProperty(ref gObject, gObjectXmlElement, propAttrs[0], propName);
                 }
                 catch
                 {
@@ -116,10 +116,10 @@ namespace GCollection
                         object[] propAttrs = propertyInfo.GetCustomAttributes(false);
                         if (propAttrs == null || propAttrs.Length == 0)
                         {
-                            GObjectSerializer.WriteXmlElementToGProperty(ref gObject,gObjectXmlElement, propNameToLower, propName);
+                            GObjectDeserializer.WriteXmlElementToGProperty(ref gObject,gObjectXmlElement, propNameToLower, propName);
                             continue;
                         }
-                        GObjectSerializer.SerializeXmlElementToGProperty(ref gObject,gObjectXmlElement, propAttrs[0], propName);
+                        GObjectDeserializer.SerializeXmlElementToGProperty(ref gObject,gObjectXmlElement, propAttrs[0], propName);
                     }
                     catch (Exception)
                     {
@@ -258,7 +258,7 @@ namespace GCollection
 
         #region XML Serializer - GObject Deserializer
         // Inner class to deserizlize gobjects serialized using xmlserializer attributes
-        class GObjectSerializer
+        class GObjectDeserializer
         {           
 
             public static void SerializeXmlElementToGProperty(ref T o, XmlElement mainNode, object attr, string gObjectPropertyName)
